@@ -1,0 +1,29 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+public class Hint_Populate_Data : MonoBehaviour {
+	public string[] hint_data;
+	public int display_hintNumber,previousHint;
+	public static bool enableHints;
+	void Start(){
+		if (enableHints) {
+			previousHint=-1;
+			StartCoroutine(showHint());
+		}
+	}
+
+	IEnumerator showHint(){
+
+		// Range excludes the upper bound, so the index stays inside hint_data.
+		display_hintNumber = Random.Range (0, hint_data.Length);
+		// A repeat draws again at once without waiting; with one hint this restarts every frame.
+		if(display_hintNumber!=previousHint){
+			GetComponent<Text> ().text = "Hint: " + hint_data [display_hintNumber];
+			previousHint=display_hintNumber;
+			yield return new WaitForSeconds(2);
+			StartCoroutine(showHint());
+		}else{
+			StartCoroutine(showHint());
+		}
+	}
+}
