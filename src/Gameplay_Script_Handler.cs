@@ -37,7 +37,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		Debug.Log("Hide Banner and Log Screen Event Call Sent");
 		ConsoliGSSUtills.logScreen("User started playing : "+selectedLevel_Prefs);
 		ConsoliGSSUtills.hideBanner();
-		if (selectedLevel_Prefs <= totalLevels.Length)
+		if (selectedLevel_Prefs < totalLevels.Length)
 			loadNextLevel (selectedLevel_Prefs);
 		
 		StartCoroutine (loadScreenDisplay());
@@ -355,7 +355,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 				SoundManager_Script._instance.levelFail_Or_CompleteSound_Stop ();
 			}
 		}
-		if (selectedLevel_Prefs < totalLevels.Length) {
+		if (selectedLevel_Prefs < totalLevels.Length - 1) {
 			PlayerPrefs.SetInt ("Selected_level", PlayerPrefs.GetInt ("Selected_level", 1) + 1);
 			selectedLevel_Prefs = PlayerPrefs.GetInt ("Selected_level", 1);
 			SceneManager.LoadScene (SceneManager.GetActiveScene ().buildIndex);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.SceneManagement;
 using BelvaLia.Weapons;
 using BelvaLia.Weapons.Alarm;
 using BelvaLia.PhysicsModel;
@@ -249,7 +250,8 @@ namespace BelvaLia.Controllers
 
         public void RestartGame()
         {
-            
+            Time.timeScale = 1;
+            SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
         }
     }
 }

@@ -1,0 +1,12 @@
+namespace BelvaLia.Weapons
+{
+    public enum WeaponType
+    {
+        Standard,
+        WeaponMinigun,
+        WeaponMiniRocket,
+        WeaponMortar,
+        WeaponRocket,
+        WeaponBomb
+    }
+}

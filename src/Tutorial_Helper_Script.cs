@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class Tutorial_Helper_Script : MonoBehaviour {
+}
