@@ -57,17 +57,16 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = Vector3.one;
 
         internal Vector3 Min
         {
-            get { return transform.position + center - size/2f; }
+            get { return transform.position - size/2f; }
         }
 
         internal Vector3 Max
         {
-            get { return transform.position + center + size/2f; }
+            get { return transform.position + size/2f; }
         }
     }
 
@@ -94,7 +93,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+        private static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
         private static HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
 
         private static List<BoxCollider> Boxes()

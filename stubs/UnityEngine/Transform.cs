@@ -66,11 +66,6 @@ namespace UnityEngine
             get { return rotation*Vector3.forward; }
         }
 
-        public Vector3 up
-        {
-            get { return rotation*Vector3.up; }
-        }
-
         public Transform root
         {
             get { return parentTransform == null ? this : parentTransform.root; }
