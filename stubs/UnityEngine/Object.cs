@@ -68,7 +68,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return GameObject.Live().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+            return GameObject.LiveComponents<T>().FirstOrDefault();
         }
     }
 
@@ -106,6 +106,14 @@ namespace UnityEngine
         internal static IEnumerable<GameObject> Live()
         {
             return all.Where(g => g.InScene && g.activeInHierarchy).ToList();
+        }
+
+        /// <summary>
+        /// The components of type T on the scene's active objects, as they stand now.
+        /// </summary>
+        internal static List<T> LiveComponents<T>()
+        {
+            return Live().SelectMany(g => g.components).OfType<T>().ToList();
         }
 
         public bool activeSelf

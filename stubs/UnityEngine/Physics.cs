@@ -98,7 +98,7 @@ namespace UnityEngine
 
         private static List<BoxCollider> Boxes()
         {
-            return GameObject.Live().SelectMany(g => g.components).OfType<BoxCollider>().Where(c => c.enabled).ToList();
+            return GameObject.LiveComponents<BoxCollider>().Where(c => c.enabled).ToList();
         }
 
         private static float Axis(Vector3 v, int axis)
@@ -119,7 +119,7 @@ namespace UnityEngine
         internal static void Simulate(float deltaTime)
         {
             var boxes = Boxes();
-            foreach (var body in GameObject.Live().SelectMany(g => g.components).OfType<Rigidbody>())
+            foreach (var body in GameObject.LiveComponents<Rigidbody>())
             {
                 if (!body.isKinematic && body.constraints != RigidbodyConstraints.FreezeAll)
                 {
