@@ -146,6 +146,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		fade_in_outEffect.GetComponent<Animator> ().SetBool ("Fade_in", true);
 		yield return new WaitForSeconds (5);
 		fade_in_outEffect.GetComponent<Animator> ().SetBool ("Fade_out", true);
+		yield return new WaitForSeconds (1);
 		fade_in_outEffect.SetActive (false);
 		show_all_game_play_buttons ();
 		if (selectedLevel_Prefs == 2) {
@@ -195,7 +196,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		}
 	}
 	void Update(){
-		if (Input.GetKeyDown (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape) && !level_complete_or_fail_event) {
 			pause_game_play ();
 		}
 		if(level_complete_test){

@@ -16,13 +16,14 @@ public class Hint_Populate_Data : MonoBehaviour {
 
 		// Range excludes the upper bound, so the index stays inside hint_data.
 		display_hintNumber = Random.Range (0, hint_data.Length);
-		// A repeat draws again at once without waiting; with one hint this restarts every frame.
+		// A repeat waits a frame and draws again; with one hint this redraws every frame.
 		if(display_hintNumber!=previousHint){
 			GetComponent<Text> ().text = "Hint: " + hint_data [display_hintNumber];
 			previousHint=display_hintNumber;
 			yield return new WaitForSeconds(2);
 			StartCoroutine(showHint());
 		}else{
+			yield return null;
 			StartCoroutine(showHint());
 		}
 	}

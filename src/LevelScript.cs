@@ -45,10 +45,9 @@ public class LevelScript : MonoBehaviour {
         GSH.fade_in_outEffect.GetComponent<Animator>().SetBool("Fade_in", true);
         yield return new WaitForSeconds(1);
 
-        // Fade_out is set and the effect object is turned off in the same frame.
         GSH.fade_in_outEffect.GetComponent<Animator>().SetBool("Fade_out", true);
-        GSH.fade_in_outEffect.SetActive(false);
         yield return new WaitForSeconds(1);
+        GSH.fade_in_outEffect.SetActive(false);
 
 
         GSH.secondaryObjective          ("Go to the hospital and save the lives");

@@ -153,10 +153,11 @@ public class FlightTests : GameTest
         Engine.Run(1);
         Assert.Equal(20f, Quaternion.Angle(Quaternion.identity, gyroscope.rotation), 1);
 
-        Hud.ShowInfo();
         Assert.False(Hud.EngineForceView.gameObject.activeSelf);
-        Hud.HideInfo();
+        Hud.ShowInfo();
         Assert.True(Hud.EngineForceView.gameObject.activeSelf);
+        Hud.HideInfo();
+        Assert.False(Hud.EngineForceView.gameObject.activeSelf);
     }
 
     [Fact]

@@ -205,6 +205,10 @@ public class LevelFlowTests : GameTest
         gsh.next_button_pressed();
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal(2, PlayerPrefs.GetInt("Selected_level"));
+
+        // A saved level past the last one loads no level.
+        gsh = StartLevel(3, 2);
+        Assert.False(gsh.totalLevels[2].activeSelf);
     }
 
     [Fact]
@@ -302,6 +306,11 @@ public class LevelFlowTests : GameTest
         Assert.Equal(first, text.text);
         Engine.Run(0.2f);
         Assert.NotEqual(first, text.text);
+
+        // A single hint is drawn again and again; it stays shown.
+        hints.hint_data = new[] {"only"};
+        Engine.Run(4.1f);
+        Assert.Equal("Hint: only", text.text);
     }
 
     [Fact]

@@ -166,7 +166,7 @@ namespace BelvaLia.Controllers
         void SetRadarAlarm(bool isActivate)
         {
             // Once the player has died the radar alarm is left as it is.
-            if (PlayerDamageManager.died)
+            if (PlayerDamageManager && PlayerDamageManager.died)
             {
                 return;
             }
@@ -230,11 +230,11 @@ namespace BelvaLia.Controllers
         }
 
         /// <summary>
-        /// true hides the engine text; Start passes false, so it begins visible.
+        /// true shows the engine text; Start passes false, so it begins hidden.
         /// </summary>
         void ShowInfoPanel(bool isShow)
         {
-             EngineForceView.gameObject.SetActive(!isShow);
+             EngineForceView.gameObject.SetActive(isShow);
         }
 
         public void ShowInfo()
