@@ -308,9 +308,14 @@ public class LevelFlowTests : GameTest
         Assert.NotEqual(first, text.text);
 
         // A single hint is drawn again and again; it stays shown.
-        hints.hint_data = new[] {"only"};
+        var single = new GameObject("Single").AddComponent<Hint_Populate_Data>();
+        var singleText = single.gameObject.AddComponent<Text>();
+        single.hint_data = new[] {"only"};
+        Hint_Populate_Data.enableHints = true;
+        Engine.Step();
+        Hint_Populate_Data.enableHints = false;
         Engine.Run(4.1f);
-        Assert.Equal("Hint: only", text.text);
+        Assert.Equal("Hint: only", singleText.text);
     }
 
     [Fact]
