@@ -16,7 +16,7 @@ public class Hint_Populate_Data : MonoBehaviour {
 
 		// Range excludes the upper bound, so the index stays inside hint_data.
 		display_hintNumber = Random.Range (0, hint_data.Length);
-		// A repeat waits a frame and draws again; with one hint this redraws every frame.
+		// A repeat waits a frame and draws again; with one hint it draws every frame and the text stays.
 		if(display_hintNumber!=previousHint){
 			GetComponent<Text> ().text = "Hint: " + hint_data [display_hintNumber];
 			previousHint=display_hintNumber;

@@ -294,12 +294,17 @@ public class LevelFlowTests : GameTest
     public void HintsChangeEveryTwoSecondsWhenEnabled()
     {
         StartLevel();
-        var hints = new GameObject("Hints").AddComponent<Hint_Populate_Data>();
-        var text = hints.gameObject.AddComponent<Text>();
-        hints.hint_data = new[] {"one", "two", "three"};
-        Hint_Populate_Data.enableHints = true;
-        Engine.Step();
-        Hint_Populate_Data.enableHints = false;
+        Text ShowHints(params string[] data)
+        {
+            var hints = new GameObject("Hints").AddComponent<Hint_Populate_Data>();
+            var shown = hints.gameObject.AddComponent<Text>();
+            hints.hint_data = data;
+            Hint_Populate_Data.enableHints = true;
+            Engine.Step();
+            Hint_Populate_Data.enableHints = false;
+            return shown;
+        }
+        var text = ShowHints("one", "two", "three");
         var first = text.text;
         Assert.StartsWith("Hint: ", first);
         Engine.Run(1.9f);
@@ -308,12 +313,7 @@ public class LevelFlowTests : GameTest
         Assert.NotEqual(first, text.text);
 
         // A single hint is drawn again and again; it stays shown.
-        var single = new GameObject("Single").AddComponent<Hint_Populate_Data>();
-        var singleText = single.gameObject.AddComponent<Text>();
-        single.hint_data = new[] {"only"};
-        Hint_Populate_Data.enableHints = true;
-        Engine.Step();
-        Hint_Populate_Data.enableHints = false;
+        var singleText = ShowHints("only");
         Engine.Run(4.1f);
         Assert.Equal("Hint: only", singleText.text);
     }
