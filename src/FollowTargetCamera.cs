@@ -30,7 +30,7 @@ public class FollowTargetCamera : MonoBehaviour, IPlayerGhost
         // The target's forward is flattened onto the horizontal plane, so only yaw is followed;
         // pitch and roll are ignored.
         var forwardTarget = Vector3.forward;
-        var rotationForce = PositionFolowForce*Time.deltaTime;
+        var positionForce = PositionFolowForce*Time.deltaTime;
         var target = Target.rotation*Vector3.forward;
         target.y = 0f;
 
@@ -43,7 +43,7 @@ public class FollowTargetCamera : MonoBehaviour, IPlayerGhost
 
         // The blend factor is PositionFolowForce*deltaTime; 5*0.02 = 0.1 closes a tenth of the gap
         // per step.
-        transform.position = Vector3.Lerp(transform.position, Target.position, rotationForce);
+        transform.position = Vector3.Lerp(transform.position, Target.position, positionForce);
         transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(forwardTarget),
             RotationFolowForce*Time.deltaTime);
     }
