@@ -166,11 +166,11 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		}
 	}
 
-	public void delayed_fire_extuishing(float temp){
+	public void delayed_fire_extuishing(float value){
 		
 		if (!valueDeductor && waterBar.GetComponent<Slider> ().value > 1 && fireBar.GetComponent<Slider> ().value > 1) {
 			valueDeductor = true;
-			StartCoroutine (delayed_deducting_Values (temp));
+			StartCoroutine (delayed_deducting_Values (value));
 		} else if (waterBar.GetComponent<Slider> ().value < 1 && fireBar.GetComponent<Slider> ().value < 1) {
 			show_all_game_play_buttons ();
 			GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody>().isKinematic=false;
@@ -264,16 +264,16 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 			objective_dailoug.transform.GetChild (1).GetChild (0).GetComponent<Text> ().text = "A shooting challenge for you! Let's finish it off";
 		}
 	}
-	public void secondaryObjective(string temp){
+	public void secondaryObjective(string text){
 		objective_dailoug_sec.SetActive (true);
-		objective_dailoug_sec.transform.GetChild (1).GetChild (0).GetComponent<Text> ().text = temp;
+		objective_dailoug_sec.transform.GetChild (1).GetChild (0).GetComponent<Text> ().text = text;
 	}
 	public void ok_Secondary(){
 		objective_dailoug_sec.SetActive (false);
 	}
-	public void sprite_nextDisplay(bool temp, int childNum){
+	public void sprite_nextDisplay(bool show, int childNum){
 		if (childNum < heliCheckpoints_level.transform.childCount) {
-			heliCheckpoints_level.transform.GetChild (childNum).gameObject.SetActive (temp);
+			heliCheckpoints_level.transform.GetChild (childNum).gameObject.SetActive (show);
 		} else if (childNum == heliCheckpoints_level.transform.childCount) {
 			//Fire Help
 

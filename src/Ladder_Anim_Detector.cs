@@ -20,11 +20,11 @@ public class Ladder_Anim_Detector : MonoBehaviour {
 		}
 	}
 
-	IEnumerator delayed_Caller(GameObject temp){
+	IEnumerator delayed_Caller(GameObject civilian){
 		// The one-second wait lets the climb play before the ladder and civilian are hidden.
 		yield return new WaitForSeconds (1);
 		gsh.ladder.SetActive (false);
-		temp.SetActive (false);
+		civilian.SetActive (false);
 		// Releases the helicopter so it can fly back.
 		GameObject.FindGameObjectWithTag ("Player").GetComponent<Rigidbody> ().isKinematic = false;
 		gsh.secondaryObjective ("Return to base.");
