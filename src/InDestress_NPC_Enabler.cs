@@ -8,6 +8,6 @@ public class InDestress_NPC_Enabler : MonoBehaviour {
 	}
 	void Update () {
 		// Faces a fixed child of the player, so the player hierarchy must keep that path.
-		transform.LookAt (player.transform.GetChild (5).GetChild (4).transform);
+		transform.LookAt (player.transform.GetChild (5).GetChild (4));
 	}
 }
